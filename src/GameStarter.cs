@@ -56,11 +56,12 @@ public class GameStarter : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // This check repeats every frame while the player is gone, so a new coroutine and sound
-        // start each frame.
+        // Once the player is gone, the crash sound and the reload start once and updates stop.
         if (player == null)
         {
             StartCoroutine(BikeDelete());
+            enabled = false;
+            return;
         }
 
         // Falling below -5.2 reloads the current level.
