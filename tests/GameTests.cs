@@ -30,6 +30,13 @@ public class GameTests
 
     static GameObject Live(string name) => Engine.objects.FirstOrDefault(o => o.name == name);
 
+    static int Count(string name) => Engine.objects.Count(o => o.name == name);
+
+    // The time scale, whether the overlay is shown and whether the pause button is.
+    static (float, bool, bool) Overlay(string name) => (Time.timeScale, Live(name).activeSelf, Live("PauseButton").activeSelf);
+
+    static (bool, bool) Shock() => (Live("Shock").GetComponent<SpriteRenderer>().enabled, Live("Shock").GetComponent<BoxCollider2D>().enabled);
+
     int Lines(string text) => output.ToString().Split('\n').Count(l => l.StartsWith(text));
 
     [Fact]
@@ -66,12 +73,12 @@ public class GameTests
     {
         Start(1);
         Run("click Menu Play", "click LevelSelection OnExit", "click Menu Setting");
-        Assert.Equal(1, Engine.objects.Count(o => o.name == "MenuSound"));
+        Assert.Equal(1, Count("MenuSound"));
         Run("click Settings OnMenu", "click Menu Play", "click LevelSelection OnClick1", "wait 0.02");
         Assert.Null(Live("MenuSound"));
         Run("touch Flag", "wait 0.02");
         Assert.Equal("Scene2", Scene);
-        Assert.Equal(1, Engine.objects.Count(o => o.name == "LevelMusic"));
+        Assert.Equal(1, Count("LevelMusic"));
         Run("click Game OnExit", "wait 0.02");
         Assert.Null(Live("LevelMusic"));
     }
@@ -105,7 +112,7 @@ public class GameTests
         Assert.Equal(new[] { new Vector2(-2, 0), new Vector2(-1, 0), new Vector2(-1, 1) }, line.GetComponent<EdgeCollider2D>().points);
         Assert.Equal(3, line.GetComponent<LineRenderer>().positionCount);
         Run("down", "mouse 400 300", "up", "click Game Pause", "down", "up");
-        Assert.Equal(2, Engine.objects.Count(o => o.name == "Line(Clone)"));
+        Assert.Equal(2, Count("Line(Clone)"));
     }
 
     [Fact]
@@ -124,9 +131,9 @@ public class GameTests
     {
         Start(6);
         Run("wait 0.02", "click Game Pause");
-        Assert.Equal((0f, true, false), (Time.timeScale, Live("PausePanel").activeSelf, Live("PauseButton").activeSelf));
+        Assert.Equal((0f, true, false), Overlay("PausePanel"));
         Run("click Game resume");
-        Assert.Equal((1f, false, true), (Time.timeScale, Live("PausePanel").activeSelf, Live("PauseButton").activeSelf));
+        Assert.Equal((1f, false, true), Overlay("PausePanel"));
         Run("click Game OnRestart");
         Assert.Equal(2, Lines("Loaded scene Scene4"));
         foreach (var button in new[] { "menu", "OnExit" })
@@ -183,9 +190,9 @@ public class GameTests
     {
         Start(3);
         Run("wait 0.02");
-        Assert.Equal((0f, true, false), (Time.timeScale, Live("TutorialTile").activeSelf, Live("PauseButton").activeSelf));
+        Assert.Equal((0f, true, false), Overlay("TutorialTile"));
         Run("click Tutorial clickedoff");
-        Assert.Equal((1f, false, true), (Time.timeScale, Live("TutorialTile").activeSelf, Live("PauseButton").activeSelf));
+        Assert.Equal((1f, false, true), Overlay("TutorialTile"));
         Start(3);
         Run("wait 0.02", "click Game OnExit", "click LevelSelection OnClick4", "wait 0.02");
         Assert.Equal((1f, true), (Time.timeScale, Live("PauseButton").activeSelf));
@@ -207,13 +214,12 @@ public class GameTests
     public void SettingsShockBlinksAndMusicToggles()
     {
         Start(14);
-        var shock = Live("Shock");
         Run("wait 1.9");
-        Assert.Equal((true, true), (shock.GetComponent<SpriteRenderer>().enabled, shock.GetComponent<BoxCollider2D>().enabled));
+        Assert.Equal((true, true), Shock());
         Run("wait 0.2");
-        Assert.Equal((false, false), (shock.GetComponent<SpriteRenderer>().enabled, shock.GetComponent<BoxCollider2D>().enabled));
+        Assert.Equal((false, false), Shock());
         Run("wait 2");
-        Assert.Equal((true, true), (shock.GetComponent<SpriteRenderer>().enabled, shock.GetComponent<BoxCollider2D>().enabled));
+        Assert.Equal((true, true), Shock());
         Run("click Settings ontogglemusic");
         Assert.True(Live("MenuSound").GetComponent<AudioSource>().mute);
         Run("click Settings ontogglemusic", "click Settings onrate", "click Settings OnMenu");
