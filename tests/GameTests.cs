@@ -173,6 +173,7 @@ public class GameTests
         Run("wait 0.02");
         Assert.Equal(2, Lines("Loaded scene Scene4"));
         Assert.Equal(1, Lines("PlayOneShot crash"));
+        Assert.DoesNotContain("destroyed", output.ToString());
 
         Start(6);
         Run("wait 1.2", "push 20 0", "wait 0.3", "push 0 0", "wait 0.98");

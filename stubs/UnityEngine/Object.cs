@@ -93,7 +93,7 @@ namespace UnityEngine
 
         internal override bool alive => !destroyed;
         public GameObject gameObject => this;
-        public Transform transform => GetComponent<Transform>();
+        public Transform transform => destroyed ? throw new InvalidOperationException(name + " has been destroyed") : GetComponent<Transform>();
         public bool activeSelf => active;
 
         public void SetActive(bool value)
