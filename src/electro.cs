@@ -6,7 +6,7 @@ public class Electro : MonoBehaviour
 {
     public GameObject shock;    
     
-    private AudioSource audiosoruce;
+    private AudioSource audiosource;
 	
     /// <summary>
     /// Requires a scene object named MenuSound; without it, this throws.
@@ -14,7 +14,7 @@ public class Electro : MonoBehaviour
     void   Start  () {
 		
 		// find the AudioSource component on the object named 'MenuSound'
-		audiosoruce = GameObject.Find("MenuSound").GetComponent<AudioSource>();
+		audiosource = GameObject.Find("MenuSound").GetComponent<AudioSource>();
 
 		
 	}
@@ -94,7 +94,7 @@ public class Electro : MonoBehaviour
 
 		// the exclamation mark represents a boolean reverse in the code below.
 		// it toggles the mute state of the sound.
-		audiosoruce.mute = ! audiosoruce.mute;
+		audiosource.mute = ! audiosource.mute;
     
     }
 }
