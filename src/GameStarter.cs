@@ -88,8 +88,8 @@ public class GameStarter : MonoBehaviour
         }
         if (activeline != null)
         {
-            Vector2 mouspos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            activeline.UpdateLine(mouspos);
+            Vector2 mousepos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            activeline.UpdateLine(mousepos);
         }
     }
 
