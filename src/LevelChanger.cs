@@ -103,7 +103,7 @@ public class LevelChanger : MonoBehaviour
     IEnumerator Second() //lag before reloading
     {
         // The debris is spawned before the bike is destroyed, since its position is needed.
-        GameObject Squares = Instantiate(destroyed, new Vector3(transform.position.x, transform.position.y+3, transform.position.z), transform.rotation);
+        Instantiate(destroyed, new Vector3(transform.position.x, transform.position.y+3, transform.position.z), transform.rotation);
         Destroy(this.gameObject);
         yield return new WaitForSeconds(2f);
         Application.LoadLevel(Application.loadedLevel);
