@@ -31,7 +31,7 @@ public class Electro : MonoBehaviour
 			
 			// Likewise queued every frame while hidden, restoring sprite and collider two seconds
 			// on.
-			StartCoroutine(Not());
+			StartCoroutine(NotShocked());
 			
 			
 			
@@ -61,7 +61,7 @@ public class Electro : MonoBehaviour
 		
     }
 	
-	IEnumerator Not() 
+	IEnumerator NotShocked() 
     {
 		
 		
